@@ -52,15 +52,23 @@ namespace PictureWindow.Tests
         }
 
         [Fact]
-        public void SingleImageIsNothingToBrowse()
+        public void SingleImageOrMissingFolderIsNothingToBrowse()
         {
             string png = Touch("only.png");
+            Touch("other.bmp");
 
             var directory = new ImageDirectory();
             directory.SetDirectory(png);
+            Assert.True(directory.HasItems);
 
+            File.Delete(Path.Combine(_folder, "other.bmp"));
+            directory.SetDirectory(png);
             Assert.False(directory.HasItems);
             Assert.Equal(new[] { png }, directory.Items);
+
+            directory.SetDirectory(Path.Combine(_folder, "missing", "a.png"));
+            Assert.False(directory.HasItems);
+            Assert.Empty(directory.Items);
         }
     }
 }

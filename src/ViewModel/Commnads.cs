@@ -64,8 +64,7 @@ namespace PictureWindow.ViewModel
         /// </summary>
         public static void FullScreen()
         {
-            // Only the restore branch tells the image view model that full screen ended; the
-            // maximize branch sends no matching notice.
+            // Both branches tell the image view model whether the picture fits the window.
             if (Application.Current.MainWindow.WindowState == WindowState.Maximized)
             {
                 Application.Current.MainWindow.WindowState = WindowState.Normal;
@@ -80,6 +79,7 @@ namespace PictureWindow.ViewModel
                 Application.Current.MainWindow.Top = 0;
                 Application.Current.MainWindow.Left = 0;
                 Application.Current.MainWindow.Visibility = Visibility.Visible;
+                ViewModelLocator.ImageViewModel.ChangeFullScreenState(true);
             }
         }
 

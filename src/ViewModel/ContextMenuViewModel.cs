@@ -276,8 +276,7 @@ namespace PictureWindow.ViewModel
             fsItem.IconImage = CreateIconImage("/Assets/Icon/FullScreen.png");
             fsItem.IsCheckType = true;
             fsItem.IsChecked = false;
-            // Full screen starts disabled, and nothing in this class ever enables it.
-            fsItem.IsEnabled = false;
+            fsItem.IsEnabled = true;
             fsItem.InputGestureText = "Ctrl+F";
             fsItem.Command = new RelayCommand(Commnads.FullScreen);
 

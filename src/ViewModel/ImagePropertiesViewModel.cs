@@ -173,8 +173,8 @@ namespace PictureWindow.ViewModel
 				WidthPixel = MainModel.ImageEntity.Width + "px";
 				HeightPixel = MainModel.ImageEntity.Height + "px";
 				Dpi = MainModel.ImageEntity.Dpi;
-				// Scale is fixed at "100%" and does not follow ImageViewModel.Scale.
-				Scale = "100%";
+				// Scale follows ImageViewModel.Scale, in the same form as Commnads.Scale.
+				Scale = (ViewModelLocator.ImageViewModel.Scale * 100).ToString() + "%";
 				Format = MainModel.ImageEntity.PixelFormat;
 			}
 		}

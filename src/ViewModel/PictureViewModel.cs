@@ -127,7 +127,7 @@ namespace PictureWindow.ViewModel
 			{
 				// With no usable argument, the packaged default image is loaded. isResource lets
 				// the pack URI past the file-existence check.
-				MainModel.SetImagePath("pack://application:,,/Assets/DefultImage.png", true);
+				MainModel.SetImagePath("pack://application:,,,/Assets/DefultImage.png", true);
 			}
 		}
 

@@ -49,6 +49,7 @@ namespace PictureWindow.Tests
             Assert.False(directory.HasNext());
             Assert.Equal(last, directory.Next());
             Assert.Equal(first, directory.Prev());
+            Assert.Equal(first, directory.Prev());
         }
 
         [Fact]

@@ -48,8 +48,8 @@ namespace PictureWindow.Model
 			}
 			set
 			{
-				// Indexes at or above the count are ignored and the old index is kept.
-				if (value < _items.Count)
+				// Indexes below zero or at or above the count are ignored and the old index is kept.
+				if (0 <= value && value < _items.Count)
 				{
 					_selectIndex = value;
 				}
@@ -171,6 +171,8 @@ namespace PictureWindow.Model
 		/// </summary>
 		public string Prev()
 		{
+			// At the first entry the setter ignores the decrement, so the same file is returned
+			// again.
 			SelectIndex = SelectIndex - 1;
 			return _items[SelectIndex];
 		}

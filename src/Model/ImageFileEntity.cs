@@ -29,7 +29,7 @@ namespace PictureWindow.Model
             {
                 _fileName = image.UriSource.Segments[image.UriSource.Segments.Length - 1];
                 //デコードする（これしないとファイル名にスペースが含まれているものが%20で表示される）
-                _fileName = System.Web.HttpUtility.UrlDecode(_fileName);
+                _fileName = System.Uri.UnescapeDataString(_fileName);
             }
             else
                 _fileName = image.UriSource.OriginalString;

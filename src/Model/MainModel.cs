@@ -88,6 +88,11 @@ namespace PictureWindow.Model
 					return;
 				}
 			}
+			else
+			{
+				// A missing file changes nothing: the previous image, folder list and index stay.
+				return;
+			}
 
 			// ディレクトリーに格納している画像を保存
 			if (DirectoryEntity == null)

@@ -79,8 +79,11 @@ namespace PictureWindow.ViewModel
         {
             // Cleanup of the main view model also cleans the image and properties view models.
             // After this, Main returns null until a new instance registers itself.
-            PictureViewModel.Cleanup();
-            PictureViewModel = null;
+            if (PictureViewModel != null)
+            {
+                PictureViewModel.Cleanup();
+                PictureViewModel = null;
+            }
         }
 
         /// <summary>
@@ -95,7 +98,7 @@ namespace PictureWindow.ViewModel
         }
 
         /// <summary>
-        /// Goes through ClearMain, which needs PictureViewModel to be set.
+        /// Goes through ClearMain, which does nothing while PictureViewModel is not set.
         /// </summary>
         public static void Cleanup()
         {

@@ -1,6 +1,5 @@
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
-using System.Web;
 
 namespace PictureWindow.Model
 {

@@ -104,9 +104,8 @@ namespace PictureWindow.Model
 					}
 				}
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				Exception ex = new Exception("ERROR", e);
 			}
 		}
 		/// <summary>
@@ -145,9 +144,7 @@ namespace PictureWindow.Model
 		{
 			// True only while a later entry exists. With 3 items, index 1 gives true and index 2
 			// gives false.
-			int listIndex = SelectIndex;
-			listIndex = listIndex + 1;
-			if (listIndex < _items.Count)
+			if (SelectIndex + 1 < _items.Count)
 			{
 				return true;
 			}

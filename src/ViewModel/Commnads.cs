@@ -124,8 +124,7 @@ namespace PictureWindow.ViewModel
         {
             System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
 
-            pd.PrintPage +=
-                new System.Drawing.Printing.PrintPageEventHandler(pd_PrintPage);
+            pd.PrintPage += pd_PrintPage;
 
             PrintDialog pdi = new PrintDialog();
             pdi.Document = pd;

@@ -55,7 +55,6 @@ namespace PictureWindow.ViewModel
 					WidthPixel = MainModel.ImageEntity.Width;
 					HeightPixel = MainModel.ImageEntity.Height;
 				}
-				return;
 			};
 
 			// The event is static, so this handler runs for every image set after this point.
@@ -125,7 +124,6 @@ namespace PictureWindow.ViewModel
 			set
 			{
 				scale = value;
-				RaisePropertyChanged(() => Scale);
 				RaisePropertyChanged(() => Scale);
 			}
 		}

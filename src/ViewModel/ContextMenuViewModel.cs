@@ -241,16 +241,16 @@ namespace PictureWindow.ViewModel
         /// </summary>
         private void AddResizeMode()
         {
-            ContextMenuItemViewModel aeroItem = new ContextMenuItemViewModel();
-            aeroItem.Label = "Resize Mode";
-            aeroItem.IconImage = CreateIconImage("/Assets/Icon/AppWindow.png");
-            aeroItem.InputGestureText = "Ctrl+R";
-            aeroItem.IsCheckType = true;
-            aeroItem.IsChecked = false;
-            aeroItem.IsEnabled = true;
-            aeroItem.Command = new RelayCommand(Commnads.ResizeMode);
+            ContextMenuItemViewModel resizeModeItem = new ContextMenuItemViewModel();
+            resizeModeItem.Label = "Resize Mode";
+            resizeModeItem.IconImage = CreateIconImage("/Assets/Icon/AppWindow.png");
+            resizeModeItem.InputGestureText = "Ctrl+R";
+            resizeModeItem.IsCheckType = true;
+            resizeModeItem.IsChecked = false;
+            resizeModeItem.IsEnabled = true;
+            resizeModeItem.Command = new RelayCommand(Commnads.ResizeMode);
 
-            MenuItems.Add(aeroItem);
+            MenuItems.Add(resizeModeItem);
         }
 
         /// <summary>
